@@ -11,8 +11,8 @@ public class CheckPointHill : MonoBehaviour {
 		// of the car triggers it.
 		if (!isEnter && other.transform.root.tag== "Car") {
 			isEnter = true;
-			GameObject.Find ("Game").GetComponent<GameControl> ().levelCheckPointCount-=1;
-			GameObject.Find ("Game").GetComponent<GameControl> ().calculate ();
+			GameObject.Find ("Game").GetComponent<OyunKontrol1> ().checkCount+=1;
+			GameObject.Find ("Game").GetComponent<OyunKontrol1> ().calculate ();
 			gameObject.SetActive (false);
 			AudioSource.PlayClipAtPoint (_clip, Camera.main.transform.position);
 		}

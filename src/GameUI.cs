@@ -96,7 +96,7 @@ public class GameUI : MonoBehaviour
 			float _timeDif=1;
 			string _minit = FormatTime (_gCompltTime);
 
-			if (_levelCount < (levels.Length - 1)) {
+			if (_levelCount < LevelAttb.LevelDif.Length) {
 				_timeDif=LevelAttb.LevelDif [_levelCount];
 			}
 
@@ -152,6 +152,7 @@ public class GameUI : MonoBehaviour
 			}
 
 			if (!levelsFist [_levelCount]) {
+				levelsFist [_levelCount] = true;
 				PlayerPrefsX.SetBoolArray ("LevelHold", levelsFist);
 			}
 
