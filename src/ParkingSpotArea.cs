@@ -21,8 +21,8 @@ public class ParkingSpotArea : MonoBehaviour
 		// Two sensors are parented to the car at CoM height, 1.5 behind and 2.5 ahead along local
 		// z.
 		cSensor=new GameObject[2];
-		cSensor[0]=Instantiate (carSensor) as GameObject;
-		cSensor[1]=Instantiate (carSensor) as GameObject;
+		cSensor[0]=Instantiate (carSensor);
+		cSensor[1]=Instantiate (carSensor);
 		cSensor[0].transform.parent=car.transform;
 		cSensor[1].transform.parent=car.transform;
 
@@ -38,8 +38,8 @@ public class ParkingSpotArea : MonoBehaviour
 			GameObject carCenter=car.transform.Find("CoM").gameObject;
 
 			cSensor=new GameObject[2];
-			cSensor[0]=Instantiate (carSensor) as GameObject;
-			cSensor[1]=Instantiate (carSensor) as GameObject;
+			cSensor[0]=Instantiate (carSensor);
+			cSensor[1]=Instantiate (carSensor);
 			cSensor[0].transform.parent=car.transform;
 			cSensor[1].transform.parent=car.transform;
 
