@@ -53,8 +53,8 @@ public class ParkingSpotArea : MonoBehaviour
 
 		if(gameObject.GetComponentInChildren<Collider>()){
 		bnd=gameObject.GetComponentInChildren<Collider>().bounds;
-		foreach(GameObject i in cSensor){
-				if(bnd.Contains(i.transform.position))
+		foreach(GameObject sensor in cSensor){
+				if(bnd.Contains(sensor.transform.position))
 				inBound ++;
 			}
 

@@ -6,7 +6,7 @@ namespace EVP
     {
         public int carCount;
         private VehicleController m_vehicle;
-        private PanelInput p;
+        private PanelInput panelInput;
         public float _mass;
         public float kontrolValue;
 
@@ -17,9 +17,9 @@ namespace EVP
             kontrolValue = CarAttb.attb [carCount - 1, 2] / 5f;
             _mass = CarAttb.attb [carCount - 1, 3] / 5f;
             if (GameInit.gameCount == 1) {
-                p = GameObject.Find ("Canvas/Panel/Game Panel").GetComponent<PanelInput> ();
+                panelInput = GameObject.Find ("Canvas/Panel/Game Panel").GetComponent<PanelInput> ();
             } else {
-                p = GameObject.Find ("Game").GetComponent<GameUI> ().pi;
+                panelInput = GameObject.Find ("Game").GetComponent<GameUI> ().pi;
             }
             m_vehicle = GetComponent<VehicleController>();
         }
@@ -29,16 +29,16 @@ namespace EVP
         private void Update()
         {
             // Feed input to vehicle controller
-            m_vehicle.brakeInput = p._isBreake;
+            m_vehicle.brakeInput = panelInput._isBreake;
             // Gas only moves the car when multiplied by the gear value.
-            m_vehicle.throttleInput = p._isGas * p.isGear;
+            m_vehicle.throttleInput = panelInput._isGas * panelInput.isGear;
             m_vehicle.handbrakeInput = 0;
             if (GameInit.gameCount == 1) {
-                m_vehicle.steerInput = p.carSteerInput;
+                m_vehicle.steerInput = panelInput.carSteerInput;
             } else {
                 // Worked example: a rating of 5 gives 5 / 5 * 1.2 = 1.2, so steering can exceed
                 // the raw panel value.
-                m_vehicle.steerInput = p.carSteerInput * kontrolValue*1.2f;
+                m_vehicle.steerInput = panelInput.carSteerInput * kontrolValue*1.2f;
             }
         }
     }
