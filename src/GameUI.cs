@@ -94,7 +94,6 @@ public class GameUI : MonoBehaviour
 			bool []levelsFist = PlayerPrefsX.GetBoolArray ("LevelHold", false, 29);
 
 			float _timeDif=1;
-			string _minit = FormatTime (_gCompltTime);
 
 			if (_levelCount < LevelAttb.LevelDif.Length) {
 				_timeDif=LevelAttb.LevelDif [_levelCount];
@@ -104,7 +103,7 @@ public class GameUI : MonoBehaviour
 			// Example: levelTime 60, elapsed 40, _timeDif 1 gives (720 - 200) * 2 = 1040 coins.
 			int _zamanSonucCoin = Mathf.CeilToInt(((_gLevelDurTime * 12) -(_gCompltTime * 5)) * _timeDif * 2);
 
-			_finishPanelUI.TimeCount.text = _minit;
+			_finishPanelUI.TimeCount.text = FormatTime (_gCompltTime);
 			_finishPanelUI.TimeCoin.text = _zamanSonucCoin.ToString();
 
 			//Car Damage	
