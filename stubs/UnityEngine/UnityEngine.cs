@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
-		public static T Instantiate<T>(T original) where T : Object => (T)(Object)(original as GameObject).copy();
+		public static T Instantiate<T>(T original) where T : Object => (original as GameObject).copy() as T;
 
 		public static void Destroy(Object o)
 		{
